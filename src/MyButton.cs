@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace Handy
+{
+ public class MyButton : Button
+ {
+ }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+namespace Handy.Tests
+{
+ public class LoginFormTests
+ {
+  public LoginFormTests()
+  {
+   AppSettings.AddUpdateAppSettings("loginId", "");
+   GlobalLoginVO.StoreSeqs = null;
+   Program.ac = new ApplicationContext();
+  }
+  internal static void Raise(Control control, string method, EventArgs e)
+  {
+   typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+  }
+  /// <summary>
+  /// Runs the action and returns the text of each message box it shows, closing them.
+  /// </summary>
+  internal static List<string> Messages(Action action)
+  {
+   List<string> texts = new List<string>();
+   Timer timer = new Timer { Interval = 100 };
+   timer.Tick += (sender, e) =>
+   {
+    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+    {
+     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+     if (text != null)
+     {
+      texts.Add((string)text.GetValue(form));
+      form.Close();
+     }
+    }
+   };
+   timer.Start();
+   action();
+   timer.Stop();
+   return texts;
+  }
+  internal static LoginForm Shown()
+  {
+   LoginForm form = new LoginForm();
+   form.Show();
+   return form;
+  }
+  [Fact]
+  public void StartOpensTheLoginWindowCentred()
+  {
+   Timer timer = new Timer { Interval = 500 };
+   Form shown = null;
+   timer.Tick += (sender, e) =>
+   {
+    timer.Stop();
+    shown = Application.OpenForms.Cast<Form>().Single(form => form.Visible);
+    Program.ac.ExitThread();
+   };
+   timer.Start();
+   typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+   Assert.IsType<LoginForm>(shown);
+   Rectangle screen = Screen.PrimaryScreen.WorkingArea;
+   Assert.Equal(new Rectangle(screen.X + (screen.Width - 334) / 2, screen.Y + (screen.Height - 400) / 2, 334, 400), shown.Bounds);
+  }
+  [Fact]
+  public void IdPlaceholderAndEnterKey()
+  {
+   LoginForm form = Shown();
+   TextBox textId = (TextBox)form.Controls["textId"];
+   Raise(textId, "OnLeave", EventArgs.Empty);
+   Assert.Equal("아이디", textId.Text);
+   Raise(textId, "OnEnter", EventArgs.Empty);
+   Assert.Equal("", textId.Text);
+   Raise(textId, "OnKeyPress", new KeyPressEventArgs('\r'));
+   Assert.Same(form.Controls["textPw"], form.ActiveControl);
+   form.Close();
+  }
+  [Fact]
+  public void LoginChecksSendNoRequest()
+  {
+   LoginForm form = Shown();
+   Button btnLogin = (Button)form.Controls["btnLogin"];
+   Assert.Equal(new[] { "아이디를 입력하세요." }, Messages(btnLogin.PerformClick));
+   form.Controls["textId"].Text = "아이디";
+   Assert.Equal(new[] { "아이디를 입력하세요." }, Messages(btnLogin.PerformClick));
+   form.Controls["textId"].Text = "store";
+   Assert.Equal(new[] { "비밀번호를 입력하세요." }, Messages(btnLogin.PerformClick));
+   Assert.Null(GlobalLoginVO.StoreSeqs);
+   form.Close();
+  }
+  [Fact]
+  public void DragMovesTheWindowAndSavesItsPlace()
+  {
+   LoginForm form = Shown();
+   Point start = form.Location;
+   Raise(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+   Raise(form, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 15, 12, 0));
+   Assert.Equal(new Point(start.X + 5, start.Y + 2), form.Location);
+   Assert.Equal((start.X + 5).ToString(), AppSettings.SelectAppSettings("loginLeft"));
+   Assert.Equal((start.Y + 2).ToString(), AppSettings.SelectAppSettings("loginTop"));
+   form.Close();
+  }
+ }
+}
