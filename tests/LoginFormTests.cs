@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using Handy.Stubs;
 using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 namespace Handy.Tests
@@ -13,6 +17,7 @@ namespace Handy.Tests
   public LoginFormTests()
   {
    AppSettings.AddUpdateAppSettings("loginId", "");
+   AppSettings.AddUpdateAppSettings("loginPw", "");
    GlobalLoginVO.StoreSeqs = null;
    Program.ac = new ApplicationContext();
   }
@@ -49,6 +54,27 @@ namespace Handy.Tests
    LoginForm form = new LoginForm();
    form.Show();
    return form;
+  }
+  /// <summary>
+  /// Points the login window at a free localhost port, with the store server stand-in on it if serve.
+  /// </summary>
+  private static void PointAtServer(bool serve)
+  {
+   TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+   free.Start();
+   int port = ((IPEndPoint)free.LocalEndpoint).Port;
+   free.Stop();
+   if (serve)
+   {
+    StoreServer.Start(port);
+   }
+   AppSettings.AddUpdateAppSettings("serverUrl", "http://localhost:" + port);
+  }
+  private static List<string> LogIn(LoginForm form, string password)
+  {
+   form.Controls["textId"].Text = "demo";
+   form.Controls["textPw"].Text = password;
+   return Messages(((Button)form.Controls["btnLogin"]).PerformClick);
   }
   [Fact]
   public void StartOpensTheLoginWindowCentred()
@@ -104,6 +130,49 @@ namespace Handy.Tests
    Assert.Equal((start.X + 5).ToString(), AppSettings.SelectAppSettings("loginLeft"));
    Assert.Equal((start.Y + 2).ToString(), AppSettings.SelectAppSettings("loginTop"));
    form.Close();
+  }
+  [Fact]
+  public void LoginFillsTheStoreSavesTheCredentialsAndOpensTheMainWindow()
+  {
+   PointAtServer(true);
+   Assert.Empty(LogIn(Shown(), "demo1234"));
+   Assert.Equal(new[] { "1", "데모마트", "1", "Y", "0", "demo", "[]" }, new[] { GlobalLoginVO.StoreSeqs, GlobalLoginVO.StoreNames, GlobalLoginVO.PointTypes, GlobalLoginVO.PointStates, GlobalLoginVO.CyrorenFriendCounts, GlobalLoginVO.UserIds, GlobalLoginVO.KeyLists });
+   Assert.Equal("demo", AppSettings.SelectAppSettings("loginId"));
+   string saved = AppSettings.SelectAppSettings("loginPw");
+   Assert.NotEqual("demo1234", saved);
+   Assert.Equal("demo1234", new AESEncrypt().AESDecrypt256(saved));
+   Assert.True(Assert.IsType<MainForm>(Program.ac.MainForm).Visible);
+  }
+  [Fact]
+  public void WrongPasswordSavesNothing()
+  {
+   PointAtServer(true);
+   Assert.Equal(new[] { "아이디/패스워드를 체크해주세요." }, LogIn(Shown(), "wrong"));
+   Assert.Equal(new[] { "", "" }, new[] { AppSettings.SelectAppSettings("loginId"), AppSettings.SelectAppSettings("loginPw") });
+   Assert.Null(Program.ac.MainForm);
+  }
+  [Fact]
+  public void NoAnswerIsLogged()
+  {
+   PointAtServer(false);
+   string log = Path.Combine(Application.StartupPath, "log", DateTime.Now.ToString("yyyyMMdd") + ".txt");
+   long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+   Assert.Equal(new[] { "결과가 없습니다." }, LogIn(Shown(), "demo1234"));
+   Assert.True(new FileInfo(log).Length > before);
+  }
+  [Fact]
+  public void AutoLoginThenCloseOpensTheMainWindow()
+  {
+   PointAtServer(true);
+   LogIn(Shown(), "demo1234");
+   GlobalLoginVO.StoreSeqs = null;
+   Program.ac = new ApplicationContext();
+   LoginForm form = null;
+   Assert.Empty(Messages(() => form = Shown()));
+   Assert.Equal(new[] { "demo", "demo1234", "1" }, new[] { form.Controls["textId"].Text, form.Controls["textPw"].Text, GlobalLoginVO.StoreSeqs });
+   Assert.Null(Program.ac.MainForm);
+   ((Button)form.Controls["btnClose"]).PerformClick();
+   Assert.IsType<MainForm>(Program.ac.MainForm);
   }
  }
 }
