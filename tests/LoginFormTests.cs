@@ -26,7 +26,8 @@ namespace Handy.Tests
    typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
   }
   /// <summary>
-  /// Runs the action and returns the text of each message box it shows, closing them.
+  /// Runs the action and returns the text of each message box it shows (Mono keeps it in the message
+  /// box form's msgbox_text field), closing them.
   /// </summary>
   internal static List<string> Messages(Action action)
   {
