@@ -3,13 +3,15 @@ namespace Handy
 {
  public static class AppSettings
  {
+  // The program's settings file, opened once: reads and writes go through it, as Mono's
+  // ConfigurationManager.AppSettings keeps the values it first read.
+  private static readonly Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
   /// <summary>
   /// Adds the key to the program's settings file, or updates its value, and saves the file.
   /// </summary>
   public static void AddUpdateAppSettings(string key, string value)
   {
-   Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-   KeyValueConfigurationCollection settings = configuration.AppSettings.Settings;
+   KeyValueConfigurationCollection settings = AppSettings.configuration.AppSettings.Settings;
    if (settings[key] == null)
    {
     settings.Add(key, value);
@@ -18,15 +20,14 @@ namespace Handy
    {
     settings[key].Value = value;
    }
-   configuration.Save(ConfigurationSaveMode.Modified);
+   AppSettings.configuration.Save(ConfigurationSaveMode.Modified);
   }
   /// <summary>
   /// Returns the key's value, or null when the settings file does not hold the key.
   /// </summary>
   public static string SelectAppSettings(string key)
   {
-   // Read from the file, as Mono's ConfigurationManager.AppSettings keeps the values it first read.
-   KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key];
+   KeyValueConfigurationElement setting = AppSettings.configuration.AppSettings.Settings[key];
    return setting == null ? null : setting.Value;
   }
  }
