@@ -198,26 +198,37 @@ namespace Handy
    }
    else
    {
-    JObject jObject = JObject.Parse(text);
-    if (jObject["result"].ToString() == "success")
+    try
     {
-     GlobalLoginVO.StoreSeqs = jObject["storeSeq"].ToString();
-     GlobalLoginVO.StoreNames = jObject["storeName"].ToString();
-     GlobalLoginVO.PointTypes = jObject["pointType"].ToString();
-     // Only pointState may be absent. The other fields are read without a null check.
-     GlobalLoginVO.PointStates = ((jObject["pointState"] == null) ? "" : jObject["pointState"].ToString());
-     GlobalLoginVO.CyrorenFriendCounts = jObject["cyrorenFriendCount"].ToString();
-     GlobalLoginVO.UserIds = this.textId.Text;
-     GlobalLoginVO.KeyLists = jObject["posKeyList"].ToString();
-     // Credentials are stored only after a successful login, so a failed attempt never overwrites
-     // them.
-     AppSettings.AddUpdateAppSettings("loginId", this.textId.Text);
-     AppSettings.AddUpdateAppSettings("loginPw", this.aes.AESEncrypt256(this.textPw.Text));
-     this.isSuccess = true;
+     JObject jObject = JObject.Parse(text);
+     if (jObject["result"].ToString() == "success")
+     {
+      GlobalLoginVO.StoreSeqs = jObject["storeSeq"].ToString();
+      GlobalLoginVO.StoreNames = jObject["storeName"].ToString();
+      GlobalLoginVO.PointTypes = jObject["pointType"].ToString();
+      // Only pointState may be absent. A reply without one of the other fields lands in the catch
+      // below.
+      GlobalLoginVO.PointStates = ((jObject["pointState"] == null) ? "" : jObject["pointState"].ToString());
+      GlobalLoginVO.CyrorenFriendCounts = jObject["cyrorenFriendCount"].ToString();
+      GlobalLoginVO.UserIds = this.textId.Text;
+      GlobalLoginVO.KeyLists = jObject["posKeyList"].ToString();
+      // Credentials are stored only after a successful login, so a failed attempt never overwrites
+      // them.
+      AppSettings.AddUpdateAppSettings("loginId", this.textId.Text);
+      AppSettings.AddUpdateAppSettings("loginPw", this.aes.AESEncrypt256(this.textPw.Text));
+      this.isSuccess = true;
+     }
+     else
+     {
+      MessageBox.Show("아이디/패스워드를 체크해주세요.", "로그인 실패");
+      this.textPw.Focus();
+      this.isSuccess = false;
+     }
     }
-    else
+    catch (Exception)
     {
-     MessageBox.Show("아이디/패스워드를 체크해주세요.", "로그인 실패");
+     // A reply that is not JSON, or lacks a field read above, fails the login as no answer does.
+     MessageBox.Show("결과가 없습니다.", "로그인 실패");
      this.textPw.Focus();
      this.isSuccess = false;
     }

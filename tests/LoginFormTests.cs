@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Handy.Stubs;
 using Xunit;
@@ -59,7 +60,7 @@ namespace Handy.Tests
   /// <summary>
   /// Points the login window at a free localhost port, with the store server stand-in on it if serve.
   /// </summary>
-  private static void PointAtServer(bool serve)
+  private static int PointAtServer(bool serve)
   {
    TcpListener free = new TcpListener(IPAddress.Loopback, 0);
    free.Start();
@@ -70,6 +71,7 @@ namespace Handy.Tests
     StoreServer.Start(port);
    }
    AppSettings.AddUpdateAppSettings("serverUrl", "http://localhost:" + port);
+   return port;
   }
   private static List<string> LogIn(LoginForm form, string password)
   {
@@ -160,6 +162,26 @@ namespace Handy.Tests
    long before = File.Exists(log) ? new FileInfo(log).Length : 0;
    Assert.Equal(new[] { "결과가 없습니다." }, LogIn(Shown(), "demo1234"));
    Assert.True(new FileInfo(log).Length > before);
+  }
+  [Fact]
+  public void AReplyThatIsNotJsonOrLacksAFieldFailsTheLogin()
+  {
+   foreach (string reply in new[] { "<html></html>", "{\"result\":\"success\"}" })
+   {
+    HttpListener listener = new HttpListener();
+    listener.Prefixes.Add("http://localhost:" + PointAtServer(false) + "/");
+    listener.Start();
+    listener.BeginGetContext(result =>
+    {
+     HttpListenerResponse response = listener.EndGetContext(result).Response;
+     response.OutputStream.Write(Encoding.UTF8.GetBytes(reply), 0, Encoding.UTF8.GetByteCount(reply));
+     response.Close();
+    }, null);
+    Assert.Equal(new[] { "결과가 없습니다." }, LogIn(Shown(), "demo1234"));
+    Assert.Equal("", AppSettings.SelectAppSettings("loginId"));
+    Assert.Null(Program.ac.MainForm);
+    listener.Stop();
+   }
   }
   [Fact]
   public void AutoLoginThenCloseOpensTheMainWindow()
