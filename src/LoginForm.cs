@@ -159,16 +159,20 @@ namespace Handy
     httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
     httpWebRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1)";
     httpWebRequest.Referer = "http://www.google.com/";
-    Stream requestStream = httpWebRequest.GetRequestStream();
-    requestStream.Write(bytes, 0, bytes.Length);
-    requestStream.Close();
-    WebResponse response = httpWebRequest.GetResponse();
-    Stream responseStream = response.GetResponseStream();
-    StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8"));
-    text = streamReader.ReadToEnd();
-    streamReader.Close();
-    responseStream.Close();
-    response.Close();
+    using (Stream requestStream = httpWebRequest.GetRequestStream())
+    {
+     requestStream.Write(bytes, 0, bytes.Length);
+     requestStream.Close();
+    }
+    using (WebResponse response = httpWebRequest.GetResponse())
+    {
+     Stream responseStream = response.GetResponseStream();
+     StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8"));
+     text = streamReader.ReadToEnd();
+     streamReader.Close();
+     responseStream.Close();
+     response.Close();
+    }
    }
    catch (Exception ex)
    {
