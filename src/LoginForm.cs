@@ -29,7 +29,7 @@ namespace Handy
   public LoginForm()
   {
    this.InitializeComponent();
-   GlobalLoginVO.UrlStrs = AppSettings.SelectAppSettings("serverUrl") ?? "https://pos-api.example/";
+   GlobalLoginVO.UrlStrs = AppSettings.SelectAppSettings("serverUrl") ?? "https://pos-api.example";
   }
   private void Form_MouseDown(object sender, MouseEventArgs e)
   {
