@@ -174,7 +174,8 @@ namespace Handy.Tests
     listener.BeginGetContext(result =>
     {
      HttpListenerResponse response = listener.EndGetContext(result).Response;
-     response.OutputStream.Write(Encoding.UTF8.GetBytes(reply), 0, Encoding.UTF8.GetByteCount(reply));
+     byte[] bytes = Encoding.UTF8.GetBytes(reply);
+     response.OutputStream.Write(bytes, 0, bytes.Length);
      response.Close();
     }, null);
     Assert.Equal(new[] { "결과가 없습니다." }, LogIn(Shown(), "demo1234"));
