@@ -140,11 +140,11 @@ namespace Handy
   /// </summary>
   public bool Login()
   {
-   string text = null;
+   string responseText = null;
    try
    {
     // The ID is escaped because it becomes a URL path segment.
-    string str = GlobalLoginVO.UrlStrs + "/store/v1/" + Uri.EscapeDataString(this.textId.Text) + "/posLogin";
+    string url = GlobalLoginVO.UrlStrs + "/store/v1/" + Uri.EscapeDataString(this.textId.Text) + "/posLogin";
     StringBuilder stringBuilder = new StringBuilder();
     // JsonConvert.ToString quotes and escapes the password, so quotes or backslashes in it stay
     // valid JSON.
@@ -152,7 +152,7 @@ namespace Handy
     byte[] bytes = Encoding.UTF8.GetBytes(stringBuilder.ToString());
     // OR-ing adds TLS 1.2 and keeps whatever protocols were already enabled.
     ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
-    HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(str);
+    HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
     httpWebRequest.Method = "POST";
     httpWebRequest.ContentType = "application/json; charset=UTF-8";
     httpWebRequest.ContentLength = (long)bytes.Length;
@@ -168,7 +168,7 @@ namespace Handy
     {
      Stream responseStream = response.GetResponseStream();
      StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8"));
-     text = streamReader.ReadToEnd();
+     responseText = streamReader.ReadToEnd();
      streamReader.Close();
      responseStream.Close();
      response.Close();
@@ -194,8 +194,8 @@ namespace Handy
     // This brings back the login button hidden in btnLogin_Click, even when the request throws.
     this.btnLogin.Visible = true;
    }
-   // Any request failure lands here with text still null, after being logged to a per-day file.
-   if (text == null || text == "")
+   // Any request failure lands here with responseText still null, after being logged to a per-day file.
+   if (responseText == null || responseText == "")
    {
     MessageBox.Show("결과가 없습니다.", "로그인 실패");
     this.textPw.Focus();
@@ -204,7 +204,7 @@ namespace Handy
    {
     try
     {
-     JObject jObject = JObject.Parse(text);
+     JObject jObject = JObject.Parse(responseText);
      if (jObject["result"].ToString() == "success")
      {
       GlobalLoginVO.StoreSeqs = jObject["storeSeq"].ToString();
