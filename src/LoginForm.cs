@@ -112,8 +112,7 @@ namespace Handy
    this.btnLogin.Visible = false;
    if (this.Login())
    {
-    MainForm mainForm = new MainForm();
-    Program.ac.MainForm = mainForm;
+    Program.ac.MainForm = new MainForm();
     base.Close();
    }
   }
@@ -145,17 +144,15 @@ namespace Handy
    {
     // The ID is escaped because it becomes a URL path segment.
     string url = GlobalLoginVO.UrlStrs + "/store/v1/" + Uri.EscapeDataString(this.textId.Text) + "/posLogin";
-    StringBuilder stringBuilder = new StringBuilder();
     // JsonConvert.ToString quotes and escapes the password, so quotes or backslashes in it stay
     // valid JSON.
-    stringBuilder.Append("{\"storePw\":" + JsonConvert.ToString(this.textPw.Text) + "}");
-    byte[] bytes = Encoding.UTF8.GetBytes(stringBuilder.ToString());
+    byte[] bytes = Encoding.UTF8.GetBytes("{\"storePw\":" + JsonConvert.ToString(this.textPw.Text) + "}");
     // OR-ing adds TLS 1.2 and keeps whatever protocols were already enabled.
     ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
     HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
     httpWebRequest.Method = "POST";
     httpWebRequest.ContentType = "application/json; charset=UTF-8";
-    httpWebRequest.ContentLength = (long)bytes.Length;
+    httpWebRequest.ContentLength = bytes.Length;
     httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
     httpWebRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1)";
     httpWebRequest.Referer = "http://www.google.com/";
@@ -249,8 +246,7 @@ namespace Handy
     Environment.Exit(0);
     return;
    }
-   MainForm mainForm = new MainForm();
-   Program.ac.MainForm = mainForm;
+   Program.ac.MainForm = new MainForm();
    base.Close();
   }
   protected override void Dispose(bool disposing)
